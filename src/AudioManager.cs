@@ -148,6 +148,28 @@ public class AudioManager : MonoBehaviour
         Play(clip);
     }
 
+    public void DelayedPlayStarter(float delay, AudioType clip)
+    {
+        StartCoroutine(Delay(delay, clip));
+    }
+
+    IEnumerator Delay(float delay, AudioType clip)
+    {
+        yield return new WaitForSeconds(delay);
+
+        Play(clip);
+    }
+
+    /// <summary>
+    /// Plays the clip named after the member, silent while sound is off as Play(int) is.
+    /// </summary>
+    public void Play(AudioType clip, float volume = 1f)
+    {
+        if (!CanPlaySound()) return;
+
+        Play(clip.ToString(), volume);
+    }
+
     public void Play(string clipname, float volume = 1f)
     {
         if (string.IsNullOrEmpty(clipname))
