@@ -21,6 +21,7 @@ public abstract class GameTest : IDisposable
 		Console.SetOut(output);
 		Levels.Register();
 		Time.timeScale = 1;
+		UnityEngine.Random.InitState(0);
 	}
 
 	public void Dispose()
