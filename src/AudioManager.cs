@@ -40,6 +40,16 @@ public class AudioManager : MonoBehaviour
 
             clipSources.Add(g.AddComponent<AudioSource>());
 
+            musicSource = g.AddComponent<AudioSource>();
+            musicSource.clip = Resources.Load<AudioClip>(path + "/music");
+            musicSource.loop = true;
+            musicReverbZone = g.AddComponent<AudioReverbZone>();
+            musicReverbZone.enabled = false;
+
+            // Saved by SetMusic and SetSound; on when nothing is saved.
+            musicOn = PlayerPrefs.GetInt(".music", 1) == 1;
+            soundOn = PlayerPrefs.GetInt(".sound", 1) == 1;
+
             LoadClips();
         }
 

@@ -111,7 +111,7 @@ public class SinglePlayerMode : MonoBehaviour
     {
         // Index 15, 30 and so on satisfy both checks and play both sounds.
         if (index % 3 == 0)
-            AudioManager.GetInstance().Play("dieahahah", 1f);
+            AudioManager.GetInstance().Play("dieahah", 1f);
         if (index % 5 == 0)
             AudioManager.GetInstance().Play("evillaugh",1f);
     }

@@ -36,10 +36,14 @@ public class LadderTests : GameTest
 		Assert.Equal("Top Score: 1", Text("Top"));
 		Assert.NotEqual(firstName, Text("Name"));
 		Assert.Equal("Player 2", mode.currEnemy.name);
-		WaitFor(() => GameObject.Find("Player").transform.position.x == 10f);
-		Assert.Equal(10f, Camera.main.transform.position.x, 1);
+		Run("wait 3.1");
+		var player = GameObject.Find("Player").transform;
+		Assert.True(player.position.x > 0);
+		Assert.Equal(player.position.x, Camera.main.transform.position.x);
 		WaitForFight();
+		Printed();
 		Run("tap 1", "wait 3.5");
+		Assert.Contains("sound dieahah", Printed());
 		WaitForFight();
 		Run("wait 3");
 		Assert.Equal("die_2", Get<Animator>("Player").state);
