@@ -62,6 +62,7 @@ public class SinglePlayerMode : MonoBehaviour
         animations.Add("uwilldie");
         animations.Add("Hello");
 
+        StaticHelper.enemyIndex = index;
         topText.text = "Top Score: " + TopScore.Top;
         NameUpdater();
         UpdateStatus();

@@ -52,6 +52,10 @@ public class LadderTests : GameTest
 		Assert.Equal("2", Text("Final top"));
 		Assert.Matches(@"^0\.\d{3}$", Text("Your time"));
 		Assert.Matches(@"^1\.\d{3}$", Text("Enemy time"));
+		Run("click Restart");
+		StartLadder();
+		Run("wait 0.6");
+		Assert.Equal("text_ready", Get<Image>("ReadySteadyFight").sprite.name);
 	}
 
 	[Fact]
