@@ -162,12 +162,14 @@ public static class Levels
 			row.prefab = skull;
 		}
 
-		var ragdoll = EngineLoop.Prefab(Obj("ragdoll"));
+		var ragdoll = Obj("ragdoll");
 		Obj("body", ragdoll.transform).Add<Rigidbody2D>();
-		var headPrefab = EngineLoop.Prefab(Obj("head"));
+		EngineLoop.Prefab(ragdoll);
+		var headPrefab = Obj("head");
 		var flying = Obj("Head", headPrefab.transform);
 		flying.Add<Rigidbody2D>();
 		flying.Add<Head>();
+		EngineLoop.Prefab(headPrefab);
 		var dust = EngineLoop.Prefab(Obj("dust"));
 		var rumble = EngineLoop.Prefab(Obj("rumble"));
 		duello.playerAnims = new Animator[2];
@@ -204,7 +206,7 @@ public static class Levels
 		spawners[0].enemy = duello.playerAnims[1].transform;
 		spawners[1].enemy = duello.playerAnims[0].transform;
 
-		var bodycut = EngineLoop.Prefab(Obj("bodycut"));
+		var bodycut = Obj("bodycut");
 		for (int i = 0; i < 2; i++)
 		{
 			var meat = Obj("meat", bodycut.transform, 0, i * 2);
@@ -213,7 +215,7 @@ public static class Levels
 			meat.Add<BodyExplodeHelper>().power = new Vector2(300, 300);
 			meat.Add<Meat>().groundBlood = Sprite("groundblood", 4, 2, Color.red);
 		}
-		duello.bodycut = bodycut;
+		duello.bodycut = EngineLoop.Prefab(bodycut);
 
 		var second = Obj("Second Camera", null, 0, 40);
 		second.Add<Camera>().depth = -2;

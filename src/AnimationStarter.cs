@@ -83,7 +83,7 @@ public class AnimationStarter : MonoBehaviour {
 
 	}
 
-	void OnEnabled()
+	void OnEnable()
 	{
 		this.anim.Play (preAnimName);
 	}

@@ -88,10 +88,16 @@ public class DuelTests : GameTest
 		Assert.Equal(0.1f, Time.timeScale);
 		Assert.Equal("cutsceneslicer", Get<Animator>("Second Camera").state);
 		Assert.Equal("bodyhalf_sliced", Get<Animator>("P2").state);
+		Run("hit meat meat", "hit meat Ground", "wait 0.1", "hit meat Ground");
+		var trash = GameObject.Find("__Trash__").transform;
+		Assert.Equal(1, trash.childCount);
 		Run("wait 7");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(-1f, Camera.main.depth);
 		Assert.Equal("P1 WINS", Get<Text>("Winner").text);
+		Camera.main.transform.position = new Vector3(30, 0, -10);
+		Run("wait 0.1");
+		Assert.Equal(0, trash.childCount);
 	}
 
 	[Fact]
