@@ -57,11 +57,6 @@ namespace UnityEngine
 			parameters[name] = value;
 		}
 
-		public bool GetBool(string name)
-		{
-			return parameters.TryGetValue(name, out bool v) && v;
-		}
-
 		public void SetTrigger(string name)
 		{
 			parameters[name] = true;

@@ -17,8 +17,6 @@ namespace UnityEngine
 		{
 			if (original is GameObject go)
 				return EngineLoop.CopyTree(go);
-			if (original is Component c)
-				return EngineLoop.CopyTree(c.gameObject).components[c.gameObject.components.IndexOf(c)];
 			var copy = original.Clone();
 			Remap(copy, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
 			return copy;
@@ -118,7 +116,7 @@ namespace UnityEngine
 
 	public enum Space { World, Self }
 
-	public enum KeyCode { None, Escape, F1, F2, F3, F4, F5, F6, F7, F8, F9 }
+	public enum KeyCode { Escape, F1, F3, F8, F9 }
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute

@@ -65,11 +65,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
 		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
 		{
 			position = position + (relativeTo == Space.Self ? rotation * translation : translation);
