@@ -90,8 +90,9 @@ public static class Levels
 		duello.cz = cz;
 		duello.playerTapTimeTracker = new float[2];
 		var blood = EngineLoop.Prefab(Obj("blood"));
-		blood.Add<ParticleSystem>().loop = false;
-		blood.GetComponent<ParticleSystem>().duration = 1;
+		var burst = blood.Add<ParticleSystem>();
+		burst.loop = false;
+		burst.duration = 1;
 		blood.Add<CFX_AutoDestructShuriken>();
 		duello.blood = blood;
 

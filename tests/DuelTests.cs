@@ -45,6 +45,7 @@ public class DuelTests : GameTest
 			Run("tap 1", "wait 0.35", "tap 2");
 			if (round == 3)
 				break;
+			Assert.Equal(7f, GameObject.Find("blood(Clone)").transform.position.x);
 			Run("wait 3");
 			Assert.StartsWith("Ex Human\n0.0", Get<TextMesh>("Time1").text);
 			Assert.StartsWith("Good\n", Get<TextMesh>("Time2").text);

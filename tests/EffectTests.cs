@@ -16,6 +16,9 @@ public class EffectTests : GameTest
 		var head = Get<Rigidbody2D>("Head");
 		Assert.Equal(-300f, head.force.x);
 		Assert.Equal(0f, head.torque);
+		Printed();
+		Run("hit Head Ground", "wait 0.1", "hit Head Ground");
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(Printed(), "sound squish_1"));
 		Assert.False(Child("P2", "head").gameObject.activeSelf);
 		Run("wait 2.5");
 		Assert.True(head.torque > 0);
