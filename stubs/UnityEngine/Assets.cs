@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-		public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+		static readonly string root = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		public static Object Load(string path)
 		{
