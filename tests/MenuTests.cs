@@ -25,6 +25,7 @@ public class MenuTests : GameTest
 		Run("wait 3");
 		Assert.Equal(-5f, GameObject.Find("P1").transform.position.x);
 		var p2 = Get<AnimationStarter>("P2");
+		p2.anim.Play("Idle");
 		Run("key Escape", "wait 1.1");
 		Assert.True(GameObject.Find("__MainPanel__"));
 		Assert.False(p2.enabled);
