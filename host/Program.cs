@@ -90,6 +90,7 @@ public static class Program
 			var image = go.GetComponent<Image>();
 			var sprite = go.GetComponent<SpriteRenderer>();
 			var anim = go.GetComponent<Animator>();
+			var particles = go.GetComponent<ParticleSystem>();
 			if (text != null && text.enabled && text.text != "")
 				Console.WriteLine("text " + go.name + ": " + text.text.Replace("\n", " "));
 			if (mesh != null && go.GetComponent<MeshRenderer>().enabled)
@@ -100,6 +101,8 @@ public static class Program
 				Console.WriteLine("sprite " + go.name + ": " + sprite.sprite.name);
 			if (anim != null && anim.enabled && anim.state != "")
 				Console.WriteLine("animator " + go.name + ": " + anim.state);
+			if (particles != null)
+				Console.WriteLine("particles " + go.name + " " + go.transform.position + ": " + (particles.isPlaying ? "playing" : "stopped"));
 		}
 		var cam = Camera.main;
 		if (cam != null)
