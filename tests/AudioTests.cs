@@ -11,14 +11,14 @@ public class AudioTests : GameTest
 		audio.Play(AudioType.Trumpeto, 0.5f);
 		Assert.Contains("sound Trumpeto 0.50", Printed());
 		audio.DelayedPlayStarter(0.5f, AudioType.H2OSplash);
-		Frames(0.45f);
+		Run("wait 0.45");
 		Assert.DoesNotContain("H2OSplash", Printed());
-		Frames(0.1f);
+		Run("wait 0.1");
 		Assert.Contains("sound H2OSplash 1.00", Printed());
 		audio.SetSound(false);
 		audio.Play(AudioType.SwingSound);
 		audio.DelayedPlayStarter(0.1f, AudioType.SkullSpawn);
-		Frames(0.2f);
+		Run("wait 0.2");
 		audio.SetSound(true);
 		Assert.DoesNotContain("sound", Printed());
 	}
@@ -61,9 +61,9 @@ public class AudioTests : GameTest
 		audio.SetMusic(true);
 		audio.StopMusic();
 		Assert.True(reverb.enabled);
-		Frames(0.6f);
+		Run("wait 0.6");
 		Assert.False(music.isPlaying);
-		Frames(5);
+		Run("wait 5");
 		Assert.False(reverb.enabled);
 	}
 

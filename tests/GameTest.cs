@@ -44,12 +44,6 @@ public abstract class GameTest : IDisposable
 			Program.Run(line);
 	}
 
-	protected static void Frames(float seconds)
-	{
-		for (int i = (int)Math.Round(seconds * 60); i > 0; i--)
-			EngineLoop.Frame();
-	}
-
 	protected static void WaitFor(Func<bool> done, float seconds = 15)
 	{
 		for (int i = 0; i < seconds * 60 && !done(); i++)
