@@ -61,7 +61,7 @@ public class AnimationStarter : MonoBehaviour {
 		yield return new WaitForSeconds (endTime);
 		this.transform.localPosition = targetPoint;
 		hasPreAnimation = false;
-		anim.SetTrigger (trigger);
+		anim.SetBool (trigger, true);
 	}
 
 	void Update()

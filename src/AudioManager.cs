@@ -188,6 +188,8 @@ public class AudioManager : MonoBehaviour
             return;
         }
 
+        if (!CanPlaySound()) return;
+
         int available = 0;
 
         // Returns 0 when every source is busy, so this clip takes over source 0 and cuts off what

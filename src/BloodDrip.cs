@@ -57,7 +57,7 @@ public class BloodDrip : MonoBehaviour {
 		for(int i = 0; i < areaSize; i++){
 			for(int j = 0; j < areaSize; j++){
 				
-				if(!IsEmpty()){
+				if(!IsEmpty(x + j, y + i)){
 				
 					if(Random.Range(0, 5) == 0)
 						textex.SetPixel(x + j, y + i, Color.red);
@@ -91,15 +91,16 @@ public class BloodDrip : MonoBehaviour {
 		areaSize = 8;
 		alpha = 0;
 		
+		CancelInvoke("SetPixelArea");
 		SetPixelArea();
 	}
 	
 	
 	
 	//Probably make us of the alpha channel to determine if it is empty or not
-	bool IsEmpty()	{
+	bool IsEmpty(int px, int py)	{
 		
-		Pixel2Set = textex.GetPixel(x, y);
+		Pixel2Set = textex.GetPixel(px, py);
 		if(Pixel2Set.a == 0)
 			return true;	
 		

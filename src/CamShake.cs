@@ -8,7 +8,7 @@ public class CamShake : MonoBehaviour {
 
 	public void BeginShake()
 	{
-		originalCameraPosition = transform.position;
+		originalCameraPosition = mainCamera.transform.position;
 
 		shakeAmt = 1f * shakeAdd;
 		InvokeRepeating("CameraShake", 0f, 0.01f);		

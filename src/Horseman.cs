@@ -77,6 +77,7 @@ public class Horseman : MonoBehaviour
     public void DeactivateHorseman()
     {
         Destroy(horse.gameObject);     
+        canRun = false;
 
     }
 

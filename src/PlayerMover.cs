@@ -42,6 +42,6 @@ public class PlayerMover : MonoBehaviour
 	{
 	anim.SetBool(".walk",true);
 	canMove = true;
-	targetPoint.x = transform.position.x + moveby;		
+	targetPoint = transform.position + new Vector3(moveby, 0f, 0f);		
 	}
 }

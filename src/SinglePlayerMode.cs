@@ -128,7 +128,7 @@ public class SinglePlayerMode : MonoBehaviour
         if(index > 33)
             print("U won yey");
 
-        // IsTop compares against the cached top value, which is refreshed whenever Top is read.
+        // IsTop compares against the stored top score.
         if (TopScore.IsTop(index))
         {
             TopScore.Top = index - 1;

@@ -60,13 +60,12 @@ public  class StaticHelper : MonoBehaviour
     /// </summary>
     public static float CalculateAVG(float value, int player)
     {
-        avgTapTime[player] += value;
+        avgTapTime[player] = avgTapTime[player] * (currentRounds[player] > 0 ? currentRounds[player] - 1 : 0) + value;
         if (currentRounds[player] == 0)
         {
             currentRounds[player]++;
         }
-        // This divides the running value, not a sum, so it is a decaying blend: 0.4 then 0.6 at
-        // two wins gives 0.5.
+        // The stored mean of the earlier wins is weighted back into a sum before dividing.
         avgTapTime[player] /= (currentRounds[player]);
         return avgTapTime[player];
     }

@@ -27,7 +27,7 @@ public class TopScore : MonoBehaviour
 
     public static bool IsTop(int val)
     {
-        if (val > top)
+        if (val > Top)
         {
             return true;
         }

@@ -17,6 +17,7 @@ public class AudioTests : GameTest
 		Assert.Contains("sound H2OSplash 1.00", Printed());
 		audio.SetSound(false);
 		audio.Play(AudioType.SwingSound);
+		audio.Play("dieahah");
 		audio.DelayedPlayStarter(0.1f, AudioType.SkullSpawn);
 		Run("wait 0.2");
 		audio.SetSound(true);

@@ -117,6 +117,10 @@ public class DuelTests : GameTest
 		Assert.Equal(0f, Camera.main.transform.position.x, 2);
 		Run("wait 1.1");
 		Assert.False(GameObject.Find("Horse"));
+		var horse = Get<Horseman>("Horseman").horse;
+		float stopped = horse.position.x;
+		Run("wait 0.1");
+		Assert.Equal(stopped, horse.position.x);
 		Run("wait 1.5");
 		Assert.True(Camera.main.orthographicSize - size < 0.2f);
 		Run("wait 4");

@@ -35,17 +35,28 @@ public class EffectTests : GameTest
 		Run("wait 1");
 		Assert.True(stain.localScale.x > width);
 		Assert.Equal(stain.localScale.x * 0.75f, stain.localScale.y, 4);
+
+		var shake = new GameObject("Shaker").AddComponent<CamShake>();
+		shake.mainCamera = Camera.main;
+		Vector3 still = Camera.main.transform.position;
+		shake.BeginShake();
+		Run("wait 0.4");
+		Assert.Equal(still, Camera.main.transform.position);
 	}
 
 	[Fact]
 	public void HammerDripsRedPixelsAndLeavesFadingGhosts()
 	{
 		Application.LoadLevel(3);
-		Run("wait 1.5", "event hammer SwapSprite", "wait 0.5");
+		Run("wait 1.5");
+		var source = Child("hammer", "blood drop").GetComponent<SpriteRenderer>().sprite.texture;
+		source.SetPixel(17, 60, new Color(0, 0, 0, 0));
+		Run("event hammer SwapSprite", "wait 0.5");
 		Assert.Equal("hammer_bloody", Get<SpriteRenderer>("hammer").sprite.name);
 		var drip = Get<SpriteRenderer>("blood drop").sprite.texture;
 		Color pixel = drip.GetPixel(16, 60);
 		Assert.True(pixel.r >= 0.5f && pixel.g == 0);
+		Assert.Equal(0f, drip.GetPixel(17, 60).a);
 		Run("event hammer HammerTrail", "wait 0.25");
 		Assert.True(GameObject.Find("ghost hammer(Clone)"));
 		Run("wait 2");

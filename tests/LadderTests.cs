@@ -27,6 +27,7 @@ public class LadderTests : GameTest
 	public void FasterTapsSmashOpponentsUntilASlowerOneEndsTheRun()
 	{
 		StartLadder();
+		GameObject.Find("Player").transform.position = new Vector3(0, -1, 0);
 		var mode = GameObject.FindWithTag("GameController").GetComponent<SinglePlayerMode>();
 		string firstName = Text("Name");
 		WaitForFight();
@@ -41,6 +42,7 @@ public class LadderTests : GameTest
 		Assert.True(player.position.x > 0);
 		Assert.Equal(player.position.x, Camera.main.transform.position.x);
 		WaitForFight();
+		Assert.Equal(new Vector3(10, -1, 0), player.position);
 		Printed();
 		Run("tap 1", "wait 3.5");
 		Assert.Contains("sound dieahah", Printed());
