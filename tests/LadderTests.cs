@@ -42,7 +42,6 @@ public class LadderTests : GameTest
 		Assert.True(player.position.x > 0);
 		Assert.Equal(player.position.x, Camera.main.transform.position.x);
 		WaitForFight();
-		Assert.Equal(new Vector3(10, -1, 0), player.position);
 		Printed();
 		Run("tap 1", "wait 3.5");
 		Assert.Contains("sound dieahah", Printed());
@@ -51,6 +50,7 @@ public class LadderTests : GameTest
 		Assert.Equal("die_2", Get<Animator>("Player").state);
 		Run("wait 3");
 		Assert.Equal("2", Text("Final score"));
+		Assert.Equal(new Vector3(20, -1, 0), player.position);
 		Assert.Equal("2", Text("Final top"));
 		Assert.Matches(@"^0\.\d{3}$", Text("Your time"));
 		Assert.Matches(@"^1\.\d{3}$", Text("Enemy time"));
