@@ -175,8 +175,6 @@ public class AudioManager : MonoBehaviour
     /// </summary>
     public void Play(AudioType clip, float volume = 1f)
     {
-        if (!CanPlaySound()) return;
-
         Play(clip.ToString(), volume);
     }
 
