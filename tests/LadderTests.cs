@@ -27,7 +27,8 @@ public class LadderTests : GameTest
 	public void FasterTapsSmashOpponentsUntilASlowerOneEndsTheRun()
 	{
 		StartLadder();
-		GameObject.Find("Player").transform.position = new Vector3(0, -1, 0);
+		var player = GameObject.Find("Player").transform;
+		player.position = new Vector3(0, -1, 0);
 		var mode = GameObject.FindWithTag("GameController").GetComponent<SinglePlayerMode>();
 		string firstName = Text("Name");
 		WaitForFight();
@@ -38,7 +39,6 @@ public class LadderTests : GameTest
 		Assert.NotEqual(firstName, Text("Name"));
 		Assert.Equal("Player 2", mode.currEnemy.name);
 		Run("wait 3.1");
-		var player = GameObject.Find("Player").transform;
 		Assert.True(player.position.x > 0);
 		Assert.Equal(player.position.x, Camera.main.transform.position.x);
 		WaitForFight();
