@@ -215,8 +215,8 @@ public class Duello : MonoBehaviour {
 		
 		if(StaticHelper.currentRounds[player] == StaticHelper.rounds - 1){		
 			
-			int enmit = Random.Range(0, 5);		
-			if(enmit == 0){
+			int finisher = Random.Range(0, 5);		
+			if(finisher == 0){
 				playerAnims[player].Play("attack");
 				playerAnims[otherPlayer(player)].Play("die_2");	
 				StartCoroutine(BloodGoreSpawn(player));
@@ -224,7 +224,7 @@ public class Duello : MonoBehaviour {
 				AudioManager.GetInstance().DelayedPlayStarter(0.5f, AudioType.HeadOnFloor);
 				Invoke("EndDuell", 3);	
 			}
-			if(enmit == 1){
+			if(finisher == 1){
 				playerAnims[player].Play("attack");
 				playerAnims[otherPlayer(player)].Play("die");	
 				StartCoroutine(BloodGoreSpawn(player));
@@ -232,18 +232,18 @@ public class Duello : MonoBehaviour {
 				AudioManager.GetInstance().DelayedPlayStarter(0.5f, AudioType.HeadOnFloor);
 				Invoke("EndDuell", 3);	
 			}
-			if(enmit == 2){
+			if(finisher == 2){
 				
 				StartCoroutine(CutScene(player, otherPlayer(player)));
 				Invoke("EndDuell", 7.5f);	
 			}
-			if(enmit == 3){				
+			if(finisher == 3){				
 				
 				StartCoroutine(HorseManAttack(player, otherPlayer(player)));				
 				Invoke("EndDuell", 10);					
 				
 			}
-			if(enmit == 4){
+			if(finisher == 4){
 				
 				cz.BeginEndZoom();
 				playerAnims[player].Play("parry_attack_kill");
