@@ -175,7 +175,7 @@ public class Duello : MonoBehaviour {
 					
 				}else{		
 					
-					ThisIsTheOnlyAttack(player);
+					SinglePlayerAttack(player);
 				}
 				
 				StaticHelper.currentRounds[player]++;
@@ -184,7 +184,7 @@ public class Duello : MonoBehaviour {
 		}
 	}
 	
-	void ThisIsTheOnlyAttack(int player){
+	void SinglePlayerAttack(int player){
 		
 		uiAnim.speed = 4;		
 		uiAnim.Play("empty");
