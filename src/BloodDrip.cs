@@ -10,7 +10,7 @@ public class BloodDrip : MonoBehaviour {
 	public float bloodalphaSpeed = 0.01f;
 	public bool apply;
 	
-	private Texture2D textex;
+	private Texture2D newtex;
 	
 	public Color Pixel2Set;
 	
@@ -34,13 +34,13 @@ public class BloodDrip : MonoBehaviour {
 		SpriteRenderer spriteRend = GetComponent<SpriteRenderer>();
 		Texture2D oldtex = spriteRend.sprite.texture;
 
-		textex = (Texture2D)Instantiate(oldtex);	
-		textex.SetPixels32(oldtex.GetPixels32());
+		newtex = (Texture2D)Instantiate(oldtex);	
+		newtex.SetPixels32(oldtex.GetPixels32());
 		
-		spriteRend.sprite = Sprite.Create(textex, spriteRend.sprite.rect, new Vector2(0.5f, 0.07312093f));
+		spriteRend.sprite = Sprite.Create(newtex, spriteRend.sprite.rect, new Vector2(0.5f, 0.07312093f));
 		
-		sizeInfo = new Vector2(textex.width, textex.height);	
-		textex.Apply();
+		sizeInfo = new Vector2(newtex.width, newtex.height);	
+		newtex.Apply();
 
 		SetPixelArea();
 	}
@@ -60,14 +60,14 @@ public class BloodDrip : MonoBehaviour {
 				if(!IsEmpty(x + j, y + i)){
 				
 					if(Random.Range(0, 5) == 0)
-						textex.SetPixel(x + j, y + i, Color.red);
+						newtex.SetPixel(x + j, y + i, Color.red);
 					else
-						textex.SetPixel(x + j, y + i, new Color(0.5f,0,0));		
+						newtex.SetPixel(x + j, y + i, new Color(0.5f,0,0));		
 												
 					posX.Add(x + j);
 					posY.Add(y + i);				
 						
-					textex.Apply();
+					newtex.Apply();
 				}
 				
 				
@@ -100,7 +100,7 @@ public class BloodDrip : MonoBehaviour {
 	//Probably make us of the alpha channel to determine if it is empty or not
 	bool IsEmpty(int px, int py)	{
 		
-		Pixel2Set = textex.GetPixel(px, py);
+		Pixel2Set = newtex.GetPixel(px, py);
 		if(Pixel2Set.a == 0)
 			return true;	
 		
