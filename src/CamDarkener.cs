@@ -7,28 +7,28 @@ public class CamDarkener : MonoBehaviour {
 	public bool isFadeIn;
 	public bool isFadeOut;
 	
-	Color curAlpha;
+	Color curColor;
 	
 	// Update is called once per frame
 	void Update () {
 		
 		
 		if(isFadeIn) {
-            curAlpha  = Camera.main.backgroundColor;
-			curAlpha.r = Mathf.Lerp(curAlpha.r, 1f, Time.deltaTime * speed);
-			curAlpha.g = Mathf.Lerp(curAlpha.g, 1f, Time.deltaTime * speed);
-			curAlpha.b = Mathf.Lerp(curAlpha.b, 1f, Time.deltaTime * speed);
-			Camera.main.backgroundColor = curAlpha;
-			if(curAlpha.r > 0.98f)
+            curColor  = Camera.main.backgroundColor;
+			curColor.r = Mathf.Lerp(curColor.r, 1f, Time.deltaTime * speed);
+			curColor.g = Mathf.Lerp(curColor.g, 1f, Time.deltaTime * speed);
+			curColor.b = Mathf.Lerp(curColor.b, 1f, Time.deltaTime * speed);
+			Camera.main.backgroundColor = curColor;
+			if(curColor.r > 0.98f)
 				isFadeIn = false;
 		}
 		if(isFadeOut) {
-			curAlpha = Camera.main.backgroundColor;
-			curAlpha.r = Mathf.Lerp(curAlpha.r, 0f, Time.deltaTime * speed);
-			curAlpha.g = Mathf.Lerp(curAlpha.g, 0f, Time.deltaTime * speed);
-			curAlpha.b = Mathf.Lerp(curAlpha.b, 0f, Time.deltaTime * speed);
-			Camera.main.backgroundColor = curAlpha;
-			if(curAlpha.r < 0.05f)
+			curColor = Camera.main.backgroundColor;
+			curColor.r = Mathf.Lerp(curColor.r, 0f, Time.deltaTime * speed);
+			curColor.g = Mathf.Lerp(curColor.g, 0f, Time.deltaTime * speed);
+			curColor.b = Mathf.Lerp(curColor.b, 0f, Time.deltaTime * speed);
+			Camera.main.backgroundColor = curColor;
+			if(curColor.r < 0.05f)
 				isFadeOut = false;
 		}
 
