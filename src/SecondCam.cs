@@ -61,9 +61,8 @@ public class SecondCam : MonoBehaviour
             return;
 
         alpha += Time.deltaTime * alphaSpeed;
-        float alptha = 1f - alpha;
         renderer_red.color = new Color(1, 1, 1, alpha);
-        renderer_green.color = new Color(1, 1, 1, alptha);
+        renderer_green.color = new Color(1, 1, 1, 1f - alpha);
 
     }
 
