@@ -56,8 +56,8 @@ public class HeadOff : MonoBehaviour
 
     public void PlaceRagdoll()
     {
-        var x = Instantiate(ragdoll, transform.position, Quaternion.identity) as GameObject;        
-        var rb = x.transform.FindChild("body").GetComponent<Rigidbody2D>();
+        var go = Instantiate(ragdoll, transform.position, Quaternion.identity) as GameObject;        
+        var rb = go.transform.FindChild("body").GetComponent<Rigidbody2D>();
 		if(revertForce)
 		{
 			// Random.Range(8, 12) on ints gives 8 to 11. With the defaults, the push runs from
