@@ -97,8 +97,7 @@ public class AudioManager : MonoBehaviour
         musicOn = value;
 
         // Stored as 1 for on and 0 for off.
-        int b = musicOn ? 1 : 0;
-        PlayerPrefs.SetInt(".music", b);
+        PlayerPrefs.SetInt(".music", musicOn ? 1 : 0);
 
         if (musicOn) musicSource.Play();
         else musicSource.Stop();
@@ -108,8 +107,7 @@ public class AudioManager : MonoBehaviour
     {
         soundOn = value;
 
-        int b = soundOn ? 1 : 0;
-        PlayerPrefs.SetInt(".sound", b);
+        PlayerPrefs.SetInt(".sound", soundOn ? 1 : 0);
     }
 
     public void PlayMusic()
@@ -188,11 +186,9 @@ public class AudioManager : MonoBehaviour
 
         if (!CanPlaySound()) return;
 
-        int available = 0;
-
         // Returns 0 when every source is busy, so this clip takes over source 0 and cuts off what
         // it was playing.
-        available = FreeSource();
+        int available = FreeSource();
 
         if (available == 0) print("available = 0");
 
