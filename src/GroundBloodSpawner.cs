@@ -28,9 +28,7 @@ public class GroundBloodSpawner : MonoBehaviour
     {
         float scale = Random.Range(0.75f, 1.5f);
 
-        GameObject go = null; 
-
-        go = new GameObject("groundBlood_" + spawnCount);
+        GameObject go = new GameObject("groundBlood_" + spawnCount);
         go.AddComponent<SpriteRenderer>();
 
         // Integer Random.Range excludes its upper bound, so this picks groundblood_1 to

@@ -12,8 +12,7 @@ public class Meat : MonoBehaviour {
 		if(other.transform.name == "meat")
 			return;
 
-		GameObject g = null;
-		g = new GameObject("groundBlood");
+		GameObject g = new GameObject("groundBlood");
 		g.AddComponent<SpriteRenderer>();
 		g.GetComponent<SpriteRenderer>().sprite = groundBlood;
 		g.GetComponent<SpriteRenderer>().sortingLayerName = "BackLayer";

@@ -80,8 +80,7 @@ public class SinglePlayerMode : MonoBehaviour
 
         // Capitalises only the first letter; every syllable is non-empty, so the name always has
         // at least one character.
-        string firstChar = string.Empty;
-        firstChar = enemyName.Substring(0, 1);
+        string firstChar = enemyName.Substring(0, 1);
         enemyName = enemyName.Remove(0, 1);
         firstChar = firstChar.ToUpper();
         enemyName = firstChar + enemyName;
