@@ -57,11 +57,6 @@ namespace UnityEngine
 			parameters[name] = value;
 		}
 
-		public void SetTrigger(string name)
-		{
-			parameters[name] = true;
-		}
-
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
 			return new AnimatorStateInfo { name = state };
@@ -166,15 +161,13 @@ namespace UnityEngine
 	{
 		public bool loop = true;
 		public float duration = 5f;
-		public bool playOnAwake = true;
 		public bool enableEmission = true;
 		bool playing;
 		float started;
 
 		internal override void Awake()
 		{
-			if (playOnAwake)
-				Play(false);
+			Play(false);
 		}
 
 		public bool isPlaying { get { return playing && (loop || Time.time < started + duration); } }
