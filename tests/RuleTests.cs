@@ -20,7 +20,7 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void GameEndsWhenEitherPlayerReachesTheRoundsAndAveragesBlend()
+	public void GameEndsWhenEitherPlayerReachesTheRoundsAndAveragesAreTrueMeans()
 	{
 		StaticHelper.rounds = 2;
 		StaticHelper.ClearAll();
@@ -33,6 +33,8 @@ public class RuleTests : GameTest
 		Assert.Equal(1, StaticHelper.currentRounds[0]);
 		StaticHelper.currentRounds[0] = 2;
 		Assert.Equal(0.5f, StaticHelper.CalculateAVG(0.6f, 0), 5);
+		StaticHelper.currentRounds[0] = 3;
+		Assert.Equal(0.6f, StaticHelper.CalculateAVG(0.8f, 0), 5);
 	}
 
 	[Fact]
